@@ -416,6 +416,7 @@ namespace INISettings
         public void flush() 
         {
             // Forces a rewrite even when nothing changed; the event carries no line.
+            initCache();
             setDirty( true );
             initINIEventArgs( null, false);
             updateFile();
@@ -434,7 +435,8 @@ namespace INISettings
         /// </summary>
         private void initCache()
         {
-            if ( _oINIContents == null)
+            // Without caching the file is read again on every call, so changes made on disk are seen.
+            if ( _oINIContents == null || !CacheFile )
             {
                 readINIFile();
             }
