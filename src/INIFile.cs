@@ -236,9 +236,8 @@ namespace INISettings
             sHead = getHeaderLines(recreate);
             
             StreamWriter sw;
-            // Opens in append mode with ASCII encoding; characters outside ASCII are written as
-            // "?".
-            sw = new StreamWriter( INIFileName, true, Encoding.ASCII);
+            // Opens in append mode with UTF-8 encoding and no byte order mark.
+            sw = new StreamWriter( INIFileName, true, new UTF8Encoding( false ));
             if ( !sHead.Equals("") )
             {
                 sw.WriteLine( sHead );
@@ -310,7 +309,7 @@ namespace INISettings
                 
                 string sLine = "";
 
-                sr = new StreamReader( INIFileName, Encoding.ASCII);
+                sr = new StreamReader( INIFileName, Encoding.UTF8);
                 while (( sLine = sr.ReadLine() ) != null)
                 {
                      _oINIContents.appendLine( sLine );
@@ -390,14 +389,13 @@ namespace INISettings
             catch ( IOException ioe )
             {
                 outputExc( ioe.Message, ioe.StackTrace);
-                // Write failures are swallowed and only reported through the return value; the
-                // dirty flag then stays set.
-                bCreated = false; 
+                // Write failures are passed on to the caller; the dirty flag then stays set.
+                throw;
             }
             catch ( Exception exc )
             { 
                 outputExc( exc.Message, exc.StackTrace); 
-                bCreated = false; 
+                throw;
             }
             finally
             {
@@ -465,7 +463,7 @@ namespace INISettings
             bool bChanged = isDirty();
             if ( bChanged )
             {
-                // The return value is ignored, so the event fires even if the write failed.
+                // A failed write throws, so neither the cache reset nor the event below is reached.
                 writeINIFile();
             }
             // Runs even when nothing was written, so a call that doesn't change the file still
@@ -679,8 +677,8 @@ namespace INISettings
            
             if ( iniSection == null )
             {
-                // Builds the line as "key = value"; a value containing "=" or the comment
-                // character will be cut when the line is parsed.
+                // Builds the line as "key = value"; a value containing the comment character is
+                // split there into value and comment when the line is parsed.
                 iniSection = _oINIContents.addSection( section, new string[] {key + " = " + keyValue }  );
             }
             else
@@ -825,8 +823,9 @@ namespace INISettings
         /// <returns>The section from within the INIFile.</returns>
         public INISection getINISection( string section )
         {
-            // Unlike the other getters, this one does not load the file, so it returns null before
-            // anything is read.
+            // Loads the file like the other getters; without a file name nothing is loaded and
+            // this returns null.
+            initCache();
             if (_oINIContents == null)
                 return null;
 
@@ -839,9 +838,10 @@ namespace INISettings
         /// <returns>An array of INISections</returns>
         public INISection[] getINISections()
         {
-            // Same as above: empty until the contents have been loaded.
+            // Same as above: empty when nothing could be loaded.
             INISection[] sections = null;
 
+            initCache();
             if ( _oINIContents != null )
             {
                 INILine[] iniLines = _oINIContents.getAllSections();

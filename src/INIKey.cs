@@ -29,9 +29,8 @@ namespace INISettings
            :base( lineData, LINE_TYPE_KEY_VALUE)
         {
             string sLine = base.LineValue;
-            // Splits on every "="; e.g. "url = a=b" keeps only key "url" and value "a", and the
-            // rest is dropped.
-            string[] aryLine = sLine.Split('=');
+            // Splits on the first "=" only; e.g. "url = a=b" gives key "url" and value "a=b".
+            string[] aryLine = sLine.Split( new char[] { '=' }, 2 );
 
             if ( aryLine.Length == 1 )
             {
@@ -96,10 +95,9 @@ namespace INISettings
         /// </summary>
         private void refreshBaseValue()
         {
-            // Rebuilds "key = value" only when the key differs from the value; a keyless line
-            // keeps just its value. Changing the value may drop inner spacing or parts after a
-            // second "=".
-            if ( !GetKey.Equals("") && !GetKey.Equals( GetValue))
+            // Rebuilds "key = value" whenever there is a key, even one equal to its value; a
+            // keyless line keeps just its value. Changing the value may drop inner spacing.
+            if ( !_sKey.Equals("") )
             {
                 base.LineValue = GetKey + " = " + GetValue ;
             }

@@ -170,10 +170,9 @@ namespace INISettings
             }
             else
             {
-                // Splits on every comment character, so only the text between the first and second
-                // one becomes the comment; e.g. "a = 1 # x # y" keeps "a = 1" and " x ", and " y"
-                // is dropped.
-                string[] aryLine = line.Split(CommentChar);
+                // Splits on the first comment character only; e.g. "a = 1 # x # y" keeps "a = 1"
+                // and " x # y" as the comment.
+                string[] aryLine = line.Split( new char[] { CommentChar }, 2 );
                 // Goes through the LineValue setter, which trims again; a line that starts with
                 // the comment character would leave an empty value here.
                 LineValue = aryLine[0].Trim();

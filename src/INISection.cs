@@ -277,10 +277,9 @@ namespace INISettings
             }
             set 
             {
-                // The result is discarded, so the stored value is exactly what was passed in;
-                // SectionName still removes brackets on read.
-                qualifySectionName( value );
-                base.LineValue = value;
+                // Stored with its brackets, as a section line is written; SectionName removes them
+                // on read.
+                base.LineValue = qualifySectionName( value );
             }
         }
         

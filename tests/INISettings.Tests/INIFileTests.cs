@@ -71,15 +71,18 @@ namespace INISettings.Tests
         [Fact]
         public void getValueGivesAnExistingValueOrAddsTheDefault()
         {
-            string sPath = write( "[Main]", "a = 1" );
+            string sPath = write( "[Main]", "a = 1", "url = a=b", "name = café" );
             INIFile ini = new INIFile( sPath );
             List<INIFileEventArgs> events = listen( ini );
 
             Assert.Equal( "1", ini.getValue( "Main", "a", "9" ) );
+            Assert.Equal( "a=b", ini.getValue( "Main", "url", "" ) );
+            Assert.Equal( "café", ini.getValue( "Main", "name", "" ) );
             Assert.Empty( events );
             Assert.Equal( "5", ini.getValue( "Main", "b", "5" ) );
             Assert.Equal( "7", ini.getValue( "New", "c", "7" ) );
-            Assert.Equal( text( "[Main]", "a = 1", "b = 5", "[New]", "c = 7" ), File.ReadAllText( sPath ) );
+            Assert.Equal( text( "[Main]", "a = 1", "url = a=b", "name = café", "b = 5", "[New]", "c = 7" ),
+                          File.ReadAllText( sPath ) );
             Assert.Equal( 2, events.Count );
             Assert.Equal( "c = 7", events[1].GetINILine.GetLineText );
         }
@@ -163,10 +166,16 @@ namespace INISettings.Tests
         [Fact]
         public void changesRaiseTheEventWithTheLine()
         {
-            INIFile ini = new INIFile( write( "[Main]", "a = 1" ) );
+            string sPath = write( "[Main]", "a = 1" );
+            INIFile ini = new INIFile( sPath );
             List<INIFileEventArgs> events = listen( ini );
             ini.setValue( "Main", "a", "2" );
             ini.deleteKey( "Main", "a" );
+
+            // A rewrite that fails reaches the caller and raises no event.
+            File.Delete( sPath );
+            Directory.CreateDirectory( sPath );
+            Assert.ThrowsAny<Exception>( delegate() { ini.setValue( "Main", "b", "3" ); } );
             Assert.Equal( 2, events.Count );
             Assert.Equal( "a = 2", events[0].GetINILine.GetLineText );
             Assert.False( events[0].IsDeleted );
@@ -184,6 +193,7 @@ namespace INISettings.Tests
             INIFile other = new INIFile( sPath );
             other.setValue( "Main", "a", "2" );
             other.setValue( "Main", "b", "3" );
+            Assert.NotNull( uncached.getINISection( "Main" ).getINIKey( "b" ) );
             Assert.Equal( "2", uncached.getValue( "Main", "a", "" ) );
             Assert.Equal( new string[] { "a", "b" }, uncached.getKeys( "Main" ) );
 
