@@ -133,7 +133,7 @@ namespace INISettings
             }
             while( je.MoveNext() )
             {
-                iniDataArray[Convert.ToInt32(counter)] = (INILine)je.Current;
+                iniDataArray[counter] = (INILine)je.Current;
                 counter += step;
             }
             return( iniDataArray );
@@ -255,8 +255,7 @@ namespace INISettings
                 INILine data = (INILine)e.Current;
                 if ( data.GetLineType == LINE_TYPE_SECTION )
                 {
-                    INISection section = (INISection)data;
-                    sectionList.Add( section );
+                    sectionList.Add( data );
                 }
             } 
             return (toArray( sectionList, false));

@@ -514,7 +514,7 @@ namespace INISettings
             {
                 // Keys without "=" are listed by their whole text, because GetKey falls back to
                 // the value.
-                keys = ((INISection)iniSection).getKeys();
+                keys = iniSection.getKeys();
             }
 
             if ( keys == null)

@@ -272,8 +272,7 @@ namespace INISettings
         {
             get
             {
-                string lv = base.LineValue;
-                return( unqualifySectionName( lv ));
+                return( unqualifySectionName( base.LineValue ));
             }
             set 
             {
