@@ -115,7 +115,7 @@ namespace INISettings
             // The array has the list's size, so filling it from either end covers every slot
             // exactly once.
             INILine[] iniDataArray = new INILine[ iniLinesList.Count ];
-            IEnumerator je = iniLinesList.GetEnumerator();
+            IEnumerator e = iniLinesList.GetEnumerator();
             int step;
             int counter;
             
@@ -131,9 +131,9 @@ namespace INISettings
                 counter = 0;
                 step = 1;
             }
-            while( je.MoveNext() )
+            while( e.MoveNext() )
             {
-                iniDataArray[counter] = (INILine)je.Current;
+                iniDataArray[counter] = (INILine)e.Current;
                 counter += step;
             }
             return( iniDataArray );

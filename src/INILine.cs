@@ -278,12 +278,12 @@ namespace INISettings
 
         public virtual bool commentEquals( string cmnt )
         {
-            string vc = Convert.ToString( CommentChar );
+            string sComment = Convert.ToString( CommentChar );
             cmnt = cmnt.Trim();
-            if ( !cmnt.StartsWith( vc) )
+            if ( !cmnt.StartsWith( sComment) )
             {
                 // Qualifies first so that "x" and "#x" compare equal to a stored "#x".
-                cmnt = vc + cmnt;
+                cmnt = sComment + cmnt;
             }
             INILine iniLine = new INILine( cmnt, LINE_TYPE_COMMENT);
             return( commentEquals( iniLine ));
